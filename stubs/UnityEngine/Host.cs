@@ -136,9 +136,7 @@ namespace UnityEngine {
 					foreach (FieldInfo f in pair.Key.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance)) {
 						object value = f.GetValue(pair.Key);
 						Object target = value as Object;
-						if (!f.IsNotSerialized) {
-							f.SetValue(pair.Value, !(target is null) && copies.ContainsKey(target) ? copies[target] : value);
-						}
+						f.SetValue(pair.Value, !(target is null) && copies.ContainsKey(target) ? copies[target] : value);
 					}
 				}
 				if (pair.Value is Renderer) {

@@ -27,12 +27,12 @@ namespace UnityEngine {
 		}
 
 		public static Object FindObjectOfType (Type type) {
-			foreach (Component c in Host.Live(true)) {
-				if (type.IsInstanceOfType(c)) {
-					return c;
-				}
-			}
-			return null;
+			Object[] found = FindObjectsOfType(type);
+			return found.Length == 0 ? null : found[0];
+		}
+
+		public static Object[] FindObjectsOfType (Type type) {
+			return new List<Component>(Host.Live(true)).FindAll(type.IsInstanceOfType).ToArray();
 		}
 	}
 
