@@ -40,9 +40,41 @@ static class Scene {
 		return thing;
 	}
 
+	// A child object at its parent's place, with one component.
+	public static T Child<T> (Component parent, string name) where T : Component {
+		T child = Add<T>(name, parent.transform.position);
+		child.transform.parent = parent.transform;
+		return child;
+	}
+
+	// A hidden root with a hidden child, as a menu or a game-over screen waits in a scene.
+	public static Transform Tree () {
+		Transform root = Add<Transform>("tree", Vector3.zero);
+		Child<Transform>(root, "leaf").gameObject.SetActive(false);
+		root.gameObject.SetActive(false);
+		return root;
+	}
+
+	public static bool AllActive (Transform root) {
+		foreach (Transform child in root) {
+			if (!AllActive(child)) {
+				return false;
+			}
+		}
+		return root.gameObject.activeSelf;
+	}
+
 	public static void Run (float seconds, params KeyCode[] held) {
 		for (int i = 0; i < Mathf.FloorToInt(seconds / Step + 0.5f); i ++) {
 			Host.Frame(Step, held);
 		}
 	}
+}
+
+// Hears the messages that buttons send.
+class Recorder : MonoBehaviour {
+	public int heard;
+	public InGameButton lastButton;
+	void DialogueAction (InGameButton button) { heard ++; lastButton = button; }
+	void Ping () { heard ++; }
 }

@@ -22,4 +22,21 @@ public class WorldTouchTests {
 		Host.Frame(Scene.Step);
 		Assert.Equal(Color.red, player.crossHair.renderer.material.color);
 	}
+
+	[Fact]
+	public void NothingOffTheLayerOrOutOfRangeIsTouched () {
+		WorldTouch player = Scene.Player();
+		player.gameObject.AddComponent<Sustenance>().decayRate = 0;
+		player.crossHair = Scene.Add<Renderer>("crossHair", Vector3.zero).gameObject;
+		player.raycastLength = 10;
+		Food offLayer = Scene.Touchable<Food>(new Vector3(0, 1, 3));
+		offLayer.gameObject.layer = 0;
+		Food tooFar = Scene.Touchable<Food>(new Vector3(0, 1, 20));
+
+		Scene.Run(0.3f, KeyCode.Mouse0);
+
+		Assert.False(offLayer == null || tooFar == null);
+		Assert.Equal(100, player.GetComponent<Sustenance>().sustenance);
+		Assert.Equal(Color.red, player.crossHair.renderer.material.color);
+	}
 }
