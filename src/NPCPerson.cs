@@ -142,8 +142,7 @@ public class NPCPerson : Interactable {
 		PersonMoveNode node = other.gameObject.GetComponent<PersonMoveNode>();
 		// Only the first node touched is taken; after that PersonMove advances on its own.
 		if (node != null && qacPersonMove.node == null) {
-			qacPersonMove.node = node;
-			qacPersonMove.moving = true;
+			qacPersonMove.SetNode(node);
 		}
 	}
 

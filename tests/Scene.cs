@@ -18,7 +18,7 @@ static class Scene {
 	public static T Add<T> (string name, Vector3 position) where T : Component {
 		GameObject g = new GameObject(name);
 		g.transform.position = position;
-		return g.AddComponent<T>();
+		return g.GetComponent<T>() ?? g.AddComponent<T>();
 	}
 
 	// The player, tagged "Player", with the main camera as its child looking along +Z.
