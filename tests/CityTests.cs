@@ -69,14 +69,18 @@ public class CityTests {
 	public void CarsSpawnInTheDistanceBandDriveForwardAndGoAtKillDist () {
 		CarController traffic = Traffic();
 		traffic.carFrequency = 1;
-		traffic.minDist = 5;
 		traffic.killDist = 30;
 		traffic.carTypes = new CarMovement[] { Host.Prefab("Car").AddComponent<CarMovement>() };
-		Scene.Add<CarTarget>("CarTarget", Vector3.zero).transform.rotation = Quaternion.Euler(0, 90, 0);
+		Scene.Add<CarTarget>("CarTarget", new Vector3(0, 0, 10)).transform.rotation = Quaternion.Euler(0, 90, 0);
+		// The player is 10 away: nearer than minDist, then beyond maxDist.
+		traffic.minDist = 11;
 		Scene.Run(2.5f);
+		traffic.minDist = 0;
+		traffic.maxDist = 9;
+		Scene.Run(1);
 		Assert.Empty(Object.FindObjectsOfType(typeof(CarMovement)));
 
-		traffic.minDist = 0;
+		traffic.maxDist = 250;
 		Scene.Run(1);
 		traffic.carFrequency = 0;
 		CarMovement car = (CarMovement)Object.FindObjectOfType(typeof(CarMovement));

@@ -175,7 +175,7 @@ public class DialogueTests {
 		button.gameObject.SendMessage("Touch", player.gameObject);
 		Scene.Run(0.2f, KeyCode.Mouse0);
 		Assert.Equal(Vector3.one * 0.85f, button.transform.localScale);
-		Host.Frame(Scene.Step);
+		Scene.Run(0.2f);
 		Assert.Equal(Vector3.one, button.transform.localScale);
 		Assert.Equal(3, owner.heard);
 	}
