@@ -54,7 +54,7 @@ namespace UnityEngine {
 			Each("Update");
 			repeats.RemoveAll(r => r.target.dead);
 			foreach (Repeat r in repeats.ToArray()) {
-				if (r.next <= Time.time && !r.target.dead && r.target.gameObject.activeInHierarchy) {
+				if (r.next <= Time.time && r.target.gameObject.activeInHierarchy) {
 					r.next += r.rate;
 					Call(r.target, r.method);
 				}
