@@ -58,9 +58,13 @@ public class DORVILIAUtils : MonoBehaviour {
     {
         foreach(Transform child in r.transform)
         {
-            // Copies the velocity to each child, then recurses into it.
-            child.rigidbody2D.velocity = r.velocity;
-            PropagateVelocity(child.rigidbody2D);
+            // Copies the velocity to each child, then recurses into it. A child without a
+            // Rigidbody2D is skipped, along with its whole subtree.
+            if (child.rigidbody2D != null)
+            {
+                child.rigidbody2D.velocity = r.velocity;
+                PropagateVelocity(child.rigidbody2D);
+            }
         }
     }
 

@@ -55,13 +55,13 @@ public class UtilsTests {
 		DORVILIAUtils.PropagatePosition(root.transform);
 		Assert.Equal(root.transform.position, grandchild.transform.position);
 
+		// Both pass over a child without a Rigidbody2D, and all below it.
+		Rigidbody2D hidden = Scene.Child<Rigidbody2D>(Scene.Child<Transform>(root, "Bare"), "Hidden");
+		hidden.velocity = new Vector2(3, 3);
 		root.velocity = new Vector2(1, 2);
 		DORVILIAUtils.PropagateVelocity(root);
 		Assert.Equal(root.velocity, grandchild.velocity);
 
-		// Stop passes over a child without a Rigidbody2D, and all below it.
-		Rigidbody2D hidden = Scene.Child<Rigidbody2D>(Scene.Child<Transform>(root, "Bare"), "Hidden");
-		hidden.velocity = new Vector2(3, 3);
 		DORVILIAUtils.PropagateStop(root);
 		Assert.Equal(Vector2.zero, child.velocity);
 		Assert.Equal(Vector2.zero, grandchild.velocity);
