@@ -63,7 +63,7 @@ public class Exposure : MonoBehaviour {
 		InteractableInventory qacInventory = GetComponent<InteractableInventory>();
 		protection = 0;
 		foreach (Interactable items in qacInventory.itemList) {
-			Clothing clothes = (Clothing) items;
+			Clothing clothes = items as Clothing;
 			if (clothes != null) {
 				protection += clothes.protectionBonus;
 			}

@@ -99,11 +99,13 @@ public class SurvivalTests {
 	public void WornClothingProtectsAndAFullInventoryIsShown () {
 		Exposure cold = Cold(3);
 		InteractableInventory inventory = cold.GetComponent<InteractableInventory>();
-		inventory.capacity = 1;
+		inventory.capacity = 2;
 		Clothing coat = Scene.Add<Clothing>("Coat", Vector3.zero);
 		coat.gameObject.AddComponent<Rigidbody>();
 		coat.protectionBonus = 2;
 		Host.Frame(1);
+		// Anything else held gives no protection.
+		inventory.itemList[inventory.size++] = Scene.Add<Food>("Pie", Vector3.zero);
 
 		coat.gameObject.SendMessage("Touch", cold.gameObject);
 		Host.Frame(1);
