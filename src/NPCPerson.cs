@@ -115,8 +115,9 @@ public class NPCPerson : Interactable {
 				qacAudioSource.Play();
 			}
 
-			// Relies on qacScriptMaster to exist.
-			if (qacScriptMaster != null && dropSpot != null) {
+			// Gifts need qacScriptMaster and the results ScriptSync drew, so a person with lines
+			// from the inspector gives none.
+			if (qacScriptMaster != null && dropSpot != null && responseResults != null) {
 				Quaternion rot = Random.rotation;
 
 				// Each gift drops at most once. Clearing the flag makes later presses give
@@ -202,7 +203,8 @@ public class NPCPerson : Interactable {
 	/// line for the next talk. Hello is left as it is.
 	/// </summary>
 	void PostConvoCleanup () {
-		for (int i = 0; i < responseResults.Length; i ++) {
+		// Without lines from ScriptSync there are no results, and the inspector's lines stay.
+		for (int i = 0; responseResults != null && i < responseResults.Length; i ++) {
 			if (responseResults[i] == false) {
 				if (i == 1) {
 					npcReactions[1] = DORVILIAUtils.RandomChoice(qacScriptMaster.foodNeg);
@@ -222,7 +224,7 @@ public class NPCPerson : Interactable {
 	} // PostConvoCleanup
 
 	void SoundAssignment () {
-		if (qacScriptMaster.sndResponseNeg != null && qacScriptMaster.sndResponsePos != null) {
+		if (qacScriptMaster != null && qacScriptMaster.sndResponseNeg != null && qacScriptMaster.sndResponsePos != null) {
 			npcSounds = new AudioClip[responseResults.Length];
 			for (int i = 0; i < responseResults.Length; i ++) {
 				Debug.Log("SoundAssignment " + i);

@@ -137,6 +137,23 @@ public class DialogueTests {
 		Assert.Equal("no food", npc.npcReactions[1]);
 	}
 
+	[Fact]
+	public void PersonWithLinesFromTheInspectorKeepsThemAndGivesNothing () {
+		NPCPerson npc = Person();
+		npc.playerActions = new string[] { "Hi", "Food?" };
+		npc.npcReactions = new string[] { "hello", "here" };
+		Host.Frame(Scene.Step);
+		npc.gameObject.SendMessage("Touch", GameObject.FindGameObjectWithTag("Player"));
+		Scene.Run(0.3f, KeyCode.Alpha2);
+		Assert.Equal("here", Response(npc));
+		Assert.True(Object.FindObjectOfType(typeof(Food)) == null);
+
+		GameObject.FindGameObjectWithTag("Player").transform.position = new Vector3(0, 0, -10);
+		Host.Frame(Scene.Step);
+		Assert.Equal("", Response(npc));
+		Assert.Equal(new string[] { "hello", "here" }, npc.npcReactions);
+	}
+
 	static PersonLinesRef PersonLines () { return (PersonLinesRef)Object.FindObjectOfType(typeof(PersonLinesRef)); }
 
 	[Fact]
