@@ -2,24 +2,24 @@ using UnityEngine;
 
 public class Billboard : MonoBehaviour {
 	public bool yRotMode;
-	private Transform qacTransform;
+	private Transform cachedTransform;
 
 	void Awake()
 	{
-		qacTransform = transform;
-		qacTransform.rotation = Camera.main.transform.rotation;
+		cachedTransform = transform;
+		cachedTransform.rotation = Camera.main.transform.rotation;
 	}
 
 	// Use this for initialization
 	void Start () {
-		qacTransform = transform;
-		qacTransform.rotation = Camera.main.transform.rotation;
+		cachedTransform = transform;
+		cachedTransform.rotation = Camera.main.transform.rotation;
 	}
 	
 	// Update is called once per frame
 	void Update () {
 		if (!yRotMode)
-			qacTransform.rotation = Camera.main.transform.rotation;
+			cachedTransform.rotation = Camera.main.transform.rotation;
 		else
 		{
 			Quaternion camRot = Camera.mainCamera.transform.rotation;

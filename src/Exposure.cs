@@ -12,22 +12,22 @@ public class Exposure : MonoBehaviour {
 	public float screenEffectCoefficient = 0.1f;
 	int protection;
 
-	DayNight qacDayNight;
+	DayNight dayNight;
 	bool fullCargo;
 	float baseTemp;
 	float exposure;
 	float effectiveExposure;
-	InteractableInventory qacInventory;
+	InteractableInventory inventory;
 
 	void Start () {
-		qacDayNight = FindObjectOfType(typeof(DayNight)) as DayNight;
-		qacInventory = GetComponent<InteractableInventory>();
+		dayNight = FindObjectOfType(typeof(DayNight)) as DayNight;
+		inventory = GetComponent<InteractableInventory>();
 	}
 
 	void Update () {
 		// With a curve value of 0.4, baseTemp is 2 and exposure is 5/2 + 0.1 = 2.6. A lower
 		// temperature gives higher exposure.
-		baseTemp = qacDayNight.tempCurve.Evaluate(qacDayNight.DayNorm) * 5f;
+		baseTemp = dayNight.tempCurve.Evaluate(dayNight.DayNorm) * 5f;
 		exposure = exposureNumerator / baseTemp + 0.1f;
 		// Damage applies only above protection, so exposure 2.6 against protection 3 does none.
 		// protection is recomputed only while displayTxt is set.
@@ -60,16 +60,16 @@ public class Exposure : MonoBehaviour {
 	} // Update
 
 	void CheckProtection () {
-		InteractableInventory qacInventory = GetComponent<InteractableInventory>();
+		InteractableInventory inventory = GetComponent<InteractableInventory>();
 		protection = 0;
-		foreach (Interactable items in qacInventory.itemList) {
+		foreach (Interactable items in inventory.itemList) {
 			Clothing clothes = items as Clothing;
 			if (clothes != null) {
 				protection += clothes.protectionBonus;
 			}
 		}
 		// fullCargo only changes the display text.
-		if (qacInventory.size >= qacInventory.capacity) {
+		if (inventory.size >= inventory.capacity) {
 			fullCargo = true;
 		} else {
 			fullCargo = false;

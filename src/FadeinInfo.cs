@@ -4,7 +4,7 @@ public class FadeinInfo : MonoBehaviour {
 	private float alpha;
 	public bool mouseMode;
 
-	private Transform qacTransform;
+	private Transform cachedTransform;
 	public string playerTag = "Team0";
 	public float displayProximity = 15.0f;
 	public float fadeInRate = 0.85f;
@@ -18,7 +18,7 @@ public class FadeinInfo : MonoBehaviour {
 	// Use this for initialization
 	void Start ()
 	{
-		qacTransform = transform;
+		cachedTransform = transform;
 	}
 
 	/// <summary>

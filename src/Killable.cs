@@ -11,12 +11,12 @@ public class Killable : MonoBehaviour {
     public bool     killable = true;
 	public TextMesh healthText;
 
-	private AudioSource qacAudio;
+	private AudioSource audioSource;
 	private bool        killSwitch;
     
 	// Use this for initialization
 	void Start () {
-		qacAudio = audio;
+		audioSource = audio;
 	}
 
 	void OnDisable()

@@ -21,11 +21,11 @@ public class Kiosk : Interactable {
 
 	GameObject lastToucher;
 
-	RandomSpawner qacSpawner;
+	RandomSpawner spawner;
 	float spawnClock;
 
 	void Start () {
-		qacSpawner = GetComponent<RandomSpawner>();
+		spawner = GetComponent<RandomSpawner>();
 
 		if (itemName == string.Empty) {
 			itemName = name;
@@ -116,9 +116,9 @@ public class Kiosk : Interactable {
 	}
 
 	public void ScriptSync () {
-		PersonLinesRef listemaster = FindObjectOfType(typeof(PersonLinesRef)) as PersonLinesRef;
-		if (listemaster != null && txtResponse != null) {
-			txtResponse.text = DORVILIAUtils.RandomChoice(listemaster.storeGreet);
+		PersonLinesRef scriptMaster = FindObjectOfType(typeof(PersonLinesRef)) as PersonLinesRef;
+		if (scriptMaster != null && txtResponse != null) {
+			txtResponse.text = DORVILIAUtils.RandomChoice(scriptMaster.storeGreet);
 		}
 	}
 } // Kiosk

@@ -23,16 +23,16 @@ public class NPCPerson : Interactable {
 	public AudioClip[] npcSounds;
 
 	GameObject lastToucher;
-	PersonMove qacPersonMove;
-	AudioSource qacAudioSource;
-	PersonLinesRef qacScriptMaster;
+	PersonMove personMove;
+	AudioSource audioSource;
+	PersonLinesRef scriptMaster;
 
 	bool[] responseResults;
 
 	void Start () {
-		qacScriptMaster = FindObjectOfType(typeof(PersonLinesRef)) as PersonLinesRef;
-		qacPersonMove = GetComponent<PersonMove>();
-		qacAudioSource = GetComponent<AudioSource>();
+		scriptMaster = FindObjectOfType(typeof(PersonLinesRef)) as PersonLinesRef;
+		personMove = GetComponent<PersonMove>();
+		audioSource = GetComponent<AudioSource>();
 
 		// Each chance is a probability in 0..1 checked against Random.value, so 0.3 means about
 		// three in ten succeed.
@@ -88,7 +88,7 @@ public class NPCPerson : Interactable {
 			// used requests.
 			if (dialogueTree.gameObject.activeSelf && Vector3.Distance(transform.position, lastToucher.transform.position) > minTalkDistance) {
 				DORVILIAUtils.Activate(dialogueTree, false);
-				qacPersonMove.moving = true;
+				personMove.moving = true;
 				PostConvoCleanup();
 			}
 		} else if (lastToucher == null) {
@@ -102,7 +102,7 @@ public class NPCPerson : Interactable {
 			DORVILIAUtils.Activate(dialogueTree, true);
 		}
 		lastToucher = toucher;
-		qacPersonMove.moving = false;
+		personMove.moving = false;
 	}
 
 	public void DialogueAction (InGameButton button) {
@@ -111,27 +111,27 @@ public class NPCPerson : Interactable {
 			int i = button.keyNum - 1;
 			txtResponse.text = npcReactions[i];
 			if (npcSounds.Length > i) {
-				qacAudioSource.clip = npcSounds[i];
-				qacAudioSource.Play();
+				audioSource.clip = npcSounds[i];
+				audioSource.Play();
 			}
 
-			// Gifts need qacScriptMaster and the results ScriptSync drew, so a person with lines
+			// Gifts need scriptMaster and the results ScriptSync drew, so a person with lines
 			// from the inspector gives none.
-			if (qacScriptMaster != null && dropSpot != null && responseResults != null) {
+			if (scriptMaster != null && dropSpot != null && responseResults != null) {
 				Quaternion rot = Random.rotation;
 
 				// Each gift drops at most once. Clearing the flag makes later presses give
 				// nothing.
 				if (button.keyNum == 2 && responseResults[1] == true) {
-					Instantiate(DORVILIAUtils.RandomChoice(qacScriptMaster.food), dropSpot.position, rot);
+					Instantiate(DORVILIAUtils.RandomChoice(scriptMaster.food), dropSpot.position, rot);
 					responseResults[1] = false;
 				}
 				if (button.keyNum == 3 && responseResults[2] == true) {
-					Instantiate(DORVILIAUtils.RandomChoice(qacScriptMaster.clothing), dropSpot.position, rot);
+					Instantiate(DORVILIAUtils.RandomChoice(scriptMaster.clothing), dropSpot.position, rot);
 					responseResults[2] = false;
 				}
 				if (button.keyNum == 4 && responseResults[3] == true) {
-					Instantiate(DORVILIAUtils.RandomChoice(qacScriptMaster.currency), dropSpot.position, rot);
+					Instantiate(DORVILIAUtils.RandomChoice(scriptMaster.currency), dropSpot.position, rot);
 					responseResults[3] = false;
 				}
 			}
@@ -142,13 +142,13 @@ public class NPCPerson : Interactable {
 		Debug.Log("Person NPC entered trigger");
 		PersonMoveNode node = other.gameObject.GetComponent<PersonMoveNode>();
 		// Only the first node touched is taken; after that PersonMove advances on its own.
-		if (node != null && qacPersonMove.node == null) {
-			qacPersonMove.SetNode(node);
+		if (node != null && personMove.node == null) {
+			personMove.SetNode(node);
 		}
 	}
 
 	void ScriptSync () {
-		if (qacScriptMaster != null) {
+		if (scriptMaster != null) {
 			// Index order is fixed as 0 hello, 1 food, 2 clothing, 3 beg, 4 job, and
 			// DialogueAction and PostConvoCleanup depend on it.
 			playerActions = new string[5];
@@ -161,40 +161,40 @@ public class NPCPerson : Interactable {
 			playerActions[3] = "Beg.";
 			playerActions[4] = "Ask for a job.";
 			if (Random.value <= helloChance) {
-				npcReactions[0] = DORVILIAUtils.RandomChoice(qacScriptMaster.helloPos);
+				npcReactions[0] = DORVILIAUtils.RandomChoice(scriptMaster.helloPos);
 				responseResults[0] = true;
 			} else {
 				responseResults[0] = false;
-				npcReactions[0] = DORVILIAUtils.RandomChoice(qacScriptMaster.helloNeg);
+				npcReactions[0] = DORVILIAUtils.RandomChoice(scriptMaster.helloNeg);
 			}
 
 			if (Random.value <= foodChance) {
 				responseResults[1] = true;
-				npcReactions[1] = DORVILIAUtils.RandomChoice(qacScriptMaster.foodPos);
+				npcReactions[1] = DORVILIAUtils.RandomChoice(scriptMaster.foodPos);
 			} else {
 				responseResults[1] = false;
-				npcReactions[1] = DORVILIAUtils.RandomChoice(qacScriptMaster.foodNeg);
+				npcReactions[1] = DORVILIAUtils.RandomChoice(scriptMaster.foodNeg);
 			}
 
 			if (Random.value <= clothingChance) {
 				responseResults[2] = true;
-				npcReactions[2] = DORVILIAUtils.RandomChoice(qacScriptMaster.clothingPos);
+				npcReactions[2] = DORVILIAUtils.RandomChoice(scriptMaster.clothingPos);
 			} else {
 				responseResults[2] = false;
-				npcReactions[2] = DORVILIAUtils.RandomChoice(qacScriptMaster.clothingNeg);
+				npcReactions[2] = DORVILIAUtils.RandomChoice(scriptMaster.clothingNeg);
 			}
 
 			if (Random.value <= begChance) {
 				responseResults[3] = true;
-				npcReactions[3] = DORVILIAUtils.RandomChoice(qacScriptMaster.begPos);
+				npcReactions[3] = DORVILIAUtils.RandomChoice(scriptMaster.begPos);
 			} else {
 				responseResults[3] = false;
-				npcReactions[3] = DORVILIAUtils.RandomChoice(qacScriptMaster.begNeg);
+				npcReactions[3] = DORVILIAUtils.RandomChoice(scriptMaster.begNeg);
 			}
 
 			// A job request is always refused.
 			responseResults[4] = false;
-			npcReactions[4] = DORVILIAUtils.RandomChoice(qacScriptMaster.jobNeg);
+			npcReactions[4] = DORVILIAUtils.RandomChoice(scriptMaster.jobNeg);
 		}
 	} // ScriptSync
 
@@ -207,13 +207,13 @@ public class NPCPerson : Interactable {
 		for (int i = 0; responseResults != null && i < responseResults.Length; i ++) {
 			if (responseResults[i] == false) {
 				if (i == 1) {
-					npcReactions[1] = DORVILIAUtils.RandomChoice(qacScriptMaster.foodNeg);
+					npcReactions[1] = DORVILIAUtils.RandomChoice(scriptMaster.foodNeg);
 				}
 				if (i == 2) {
-					npcReactions[2] = DORVILIAUtils.RandomChoice(qacScriptMaster.clothingNeg);
+					npcReactions[2] = DORVILIAUtils.RandomChoice(scriptMaster.clothingNeg);
 				}
 				if (i == 3) {
-					npcReactions[3] = DORVILIAUtils.RandomChoice(qacScriptMaster.begNeg);
+					npcReactions[3] = DORVILIAUtils.RandomChoice(scriptMaster.begNeg);
 				}
 			}
 		} // cycle
@@ -224,14 +224,14 @@ public class NPCPerson : Interactable {
 	} // PostConvoCleanup
 
 	void SoundAssignment () {
-		if (qacScriptMaster != null && qacScriptMaster.sndResponseNeg != null && qacScriptMaster.sndResponsePos != null) {
+		if (scriptMaster != null && scriptMaster.sndResponseNeg != null && scriptMaster.sndResponsePos != null) {
 			npcSounds = new AudioClip[responseResults.Length];
 			for (int i = 0; i < responseResults.Length; i ++) {
 				Debug.Log("SoundAssignment " + i);
 				if (responseResults[i] == true) {
-					npcSounds[i] = qacScriptMaster.sndResponsePos;
+					npcSounds[i] = scriptMaster.sndResponsePos;
 				} else {
-					npcSounds[i] = qacScriptMaster.sndResponseNeg;
+					npcSounds[i] = scriptMaster.sndResponseNeg;
 				}
 			}
 		}

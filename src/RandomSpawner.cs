@@ -1,5 +1,5 @@
 using UnityEngine;
 
-// Kept by Kiosk as qacSpawner; it has no members yet.
+// Kept by Kiosk as spawner; it has no members yet.
 public class RandomSpawner : MonoBehaviour {
 }
