@@ -60,7 +60,6 @@ public class Exposure : MonoBehaviour {
 	} // Update
 
 	void CheckProtection () {
-		InteractableInventory inventory = GetComponent<InteractableInventory>();
 		protection = 0;
 		foreach (Interactable items in inventory.itemList) {
 			Clothing clothes = items as Clothing;

@@ -36,7 +36,7 @@ public class Killable : MonoBehaviour {
 		{
 			if (deathFX != null)
 			{
-				GameObject boom = (GameObject)Instantiate(deathFX, transform.position, transform.rotation);
+				Instantiate(deathFX, transform.position, transform.rotation);
 			}
 
 			foreach (GameObject obj in deathSpawnList)
@@ -79,7 +79,7 @@ public class Killable : MonoBehaviour {
 
 		if(hitFX != null)
 		{
-			GameObject hit = (GameObject)Instantiate(hitFX, transform.position, transform.rotation);
+			Instantiate(hitFX, transform.position, transform.rotation);
 		}
     }
 }
