@@ -92,10 +92,10 @@ public class Kiosk : Interactable {
 					wallet.money -= costs[index];
 
 					spawnClock = 1;
-					Vector3 flingTorque = new Vector3(Random.Range(-throwForce*2, throwForce*2), Random.Range(-throwForce*2, throwForce*2), 0);
+					Vector3 flingForce = new Vector3(Random.Range(-throwForce*2, throwForce*2), Random.Range(-throwForce*2, throwForce*2), 0);
 					Quaternion rot = Random.rotation;
 					GameObject loot = Instantiate(items[index], spawnPoint.position, rot) as GameObject;
-					loot.rigidbody.AddForce(transform.forward * throwForce + flingTorque);
+					loot.rigidbody.AddForce(transform.forward * throwForce + flingForce);
 					// Stops the thrown item from colliding with the kiosk it spawns inside.
 					Physics.IgnoreCollision(loot.collider, collider);
 

@@ -26,10 +26,10 @@ public class TouchStash : Interactable {
 
 	public void Touch (GameObject toucher) {
 		if (size > 0 && spawnPoint != null) {
-			Vector3 flingTorque = new Vector3(Random.Range(-throwForce*2, throwForce*2), Random.Range(-throwForce*2, throwForce*2), 0);
+			Vector3 flingForce = new Vector3(Random.Range(-throwForce*2, throwForce*2), Random.Range(-throwForce*2, throwForce*2), 0);
 			Quaternion rot = Random.rotation;
 			GameObject loot = Instantiate(randomList[Random.Range(0, randomList.Length)], spawnPoint.position, rot) as GameObject;
-			loot.rigidbody.AddForce(transform.forward * throwForce + flingTorque);
+			loot.rigidbody.AddForce(transform.forward * throwForce + flingForce);
 			Physics.IgnoreCollision(loot.collider, collider);
 			// size counts the remaining drops. At zero, further touches do nothing.
 			size --;
